@@ -1,0 +1,130 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PelviRel
+{
+  /// <summary>
+  /// This is the base for every template element. Subclasses override only the hooks they need, and
+  /// the defaults do nothing.
+  /// </summary>
+  public class ControlTemplateItem : UserControl
+  {
+    public event EventSelection EvtSelection;
+
+    public FormTemplate mForm = null;
+    public PictureBox mPanel = null;
+
+    public Template mTemplate = null;
+    public Type mType = Type.Text;
+    public int mMouseX = 0;
+    public int mMouseY = 0;
+    public bool mPrinted = false;
+
+    public enum Type
+    {
+      Text,
+      Table,
+      Image
+    }
+
+    public ControlTemplateItem()
+    {
+    }
+
+    public virtual void Draw(Graphics g)
+    {
+    }
+
+    public virtual void Prepare()
+    {
+    }
+
+    public virtual void Print(Graphics g, int x, int y)
+    {
+    }
+
+    /// <summary>
+    /// This overload is used for paged output. The defaults return true, which a caller can take as
+    /// the item being finished within bottom.
+    /// </summary>
+    public virtual bool Print(Graphics g, int x, int y, int bottom, ref int offset)
+    {
+      return true;
+    }
+
+    public virtual void MakePdf(PdfSharp.Drawing.XGraphics g, int x, int y)
+    {
+    }
+
+    public virtual bool MakePdf(PdfSharp.Drawing.XGraphics g, int x, int y, int bottom, ref int offset)
+    {
+      return true;
+    }
+
+    /// <summary>
+    /// This overload has the same paging contract as Print, but it does no drawing.
+    /// </summary>
+    public virtual bool Ghost(int y, int bottom, ref int offset)
+    {
+      return true;
+    }
+
+    public virtual void Ghost()
+    {
+    }
+
+    public virtual void BeginEdit()
+    {
+    }
+
+    public virtual void EndEdit()
+    {
+    }
+
+    public virtual void Load(DataStreamGroup group)
+    {
+    }
+
+    public virtual void Save(DataStream stream)
+    {
+    }
+
+    public void SetSelection(Font font, Color color)
+    {
+      // When nobody subscribes to EvtSelection, the call does nothing and text editing is not
+      // enabled. mForm must be set before a subscriber is added.
+      if (EvtSelection == null) return;
+      mForm.EnableTextEdit(true);
+      EvtSelection(font, color);
+    }
+
+    public virtual void SetFont(string font)
+    {
+    }
+
+    public virtual void SetFontSize(float size)
+    {
+    }
+
+    public virtual void SetFontBold()
+    {
+    }
+
+    public virtual void SetFontItalic()
+    {
+    }
+
+    public virtual void SetFontUnderline()
+    {
+    }
+
+    public virtual void SetFontColor(Color color)
+    {
+    }
+
+    public virtual void SetFontAlign(HorizontalAlignment alignment)
+    {
+    }
+  }
+}

@@ -1,0 +1,31 @@
+namespace PelviRel
+{
+	public class Log
+	{
+		public static object mLock = new object();
+		public static bool mDebug = false;
+	
+		public static void Show()
+		{}
+
+		public static void ShowService()
+		{}
+
+		public static void SetDebug(bool enable)
+		{
+			mDebug = enable;
+		}
+
+		public static void Debug(string data)
+		{
+			lock (mLock)
+			{}
+		}
+
+		public static void Error(string data)
+		{
+			lock (mLock)
+			{ }
+		}
+	}
+}
