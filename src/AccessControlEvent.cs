@@ -100,7 +100,7 @@ namespace PelviRel
                 if (item.mEmployee == employeeId)
                     mEvents.Add(item);
 
-            // serazeni od nejnovejsiho po nejstarsi
+            // serazeni od nejstarsiho po nejnovejsi
             mEvents.Sort(new EventSort());
 
             // An employee with no events in the loaded range counts as absent.

@@ -29,6 +29,7 @@ namespace PelviRel
     private ContextMenuStrip contextMenuStrip;
     private ToolStripMenuItem menuItemPrintPreview;
     private ToolStripMenuItem menuItemPrint;
+    private ToolStripMenuItem menuItemExport;
     private System.Windows.Forms.Timer timerPresence;
 
     private bool mBlockSelection = false;
@@ -291,6 +292,7 @@ namespace PelviRel
       this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
       this.menuItemPrintPreview = new System.Windows.Forms.ToolStripMenuItem();
       this.menuItemPrint = new System.Windows.Forms.ToolStripMenuItem();
+      this.menuItemExport = new System.Windows.Forms.ToolStripMenuItem();
       this.splitterPresence = new System.Windows.Forms.Splitter();
       this.timerPresence = new System.Windows.Forms.Timer(this.components);
       this.panelData.SuspendLayout();
@@ -472,9 +474,10 @@ namespace PelviRel
       // 
       this.contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemPrintPreview,
-            this.menuItemPrint});
+            this.menuItemPrint,
+            this.menuItemExport});
       this.contextMenuStrip.Name = "contextMenuStrip";
-      this.contextMenuStrip.Size = new System.Drawing.Size(168, 48);
+      this.contextMenuStrip.Size = new System.Drawing.Size(168, 70);
       // 
       // menuItemPrintPreview
       // 
@@ -494,6 +497,15 @@ namespace PelviRel
       this.menuItemPrint.Size = new System.Drawing.Size(167, 22);
       this.menuItemPrint.Text = "Drukuj";
       this.menuItemPrint.Click += new System.EventHandler(this.menuItemPrint_Click);
+      // 
+      // menuItemExport
+      // 
+      this.menuItemExport.Image = global::PelviRel.Properties.Resources.MenuItemExport;
+      this.menuItemExport.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+      this.menuItemExport.Name = "menuItemExport";
+      this.menuItemExport.Size = new System.Drawing.Size(167, 22);
+      this.menuItemExport.Text = "Eksport zdarzeń do Excela";
+      this.menuItemExport.Click += new System.EventHandler(this.menuItemExport_Click);
       // 
       // splitterPresence
       // 

@@ -71,7 +71,7 @@ namespace PelviRel
 
     public void SetImage()
     {
-      openFileDialog.InitialDirectory = Settings.mDataPath + "Szablony\\";
+      openFileDialog.InitialDirectory = Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar;
       if (openFileDialog.ShowDialog(this) == DialogResult.OK)
       {
         try
@@ -80,13 +80,13 @@ namespace PelviRel
           // A file picked from outside the templates folder is copied into it, and only its bare
           // name is stored. File.Copy throws if that name already exists there; the empty catch
           // then leaves the image loaded, but the filename keeps its previous value.
-          if (openFileDialog.FileName.IndexOf(Settings.mDataPath + "Szablony\\") == -1)
+          if (openFileDialog.FileName.IndexOf(Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar) == -1)
           {
-            mFilename = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf("\\") + 1);
-            System.IO.File.Copy(openFileDialog.FileName, Settings.mDataPath + "Szablony\\" + mFilename);
+            mFilename = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+            System.IO.File.Copy(openFileDialog.FileName, Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar + mFilename);
           }
           else
-            mFilename = openFileDialog.FileName.Substring((Settings.mDataPath + "Szablony\\").Length);
+            mFilename = openFileDialog.FileName.Substring((Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar).Length);
           pictureBox.Invalidate();
         }
         catch { }
@@ -163,7 +163,7 @@ namespace PelviRel
             try
             {
               mFilename = item.GetString(0);
-              mImage = Image.FromFile(Settings.mDataPath + "Szablony\\" + mFilename);
+              mImage = Image.FromFile(Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar + mFilename);
             }
             catch { mFilename = ""; }
             break;

@@ -90,6 +90,55 @@ namespace PelviRel
     {
     }
 
+    /// <summary>
+    /// Gives an item built without a designer the handles ControlTemplateImage has: Ctrl with the
+    /// left button on surface moves the item, the grip in its bottom right corner resizes it.
+    /// </summary>
+    protected void AddEditHandles(Control surface)
+    {
+      Panel grip = new Panel();
+      grip.BackColor = Color.White;
+      grip.BackgroundImage = Properties.Resources.ResizeNWSE;
+      grip.BackgroundImageLayout = ImageLayout.Center;
+      grip.Cursor = Cursors.SizeNWSE;
+      grip.Size = new Size(10, 10);
+      grip.Location = new Point(ClientSize.Width - 10, ClientSize.Height - 10);
+      grip.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+      grip.MouseMove += new MouseEventHandler(grip_MouseMove);
+      Controls.Add(grip);
+      grip.BringToFront();
+      surface.MouseMove += new MouseEventHandler(surface_MouseMove);
+    }
+
+    private void grip_MouseMove(object sender, MouseEventArgs e)
+    {
+      if (e.Button == MouseButtons.Left)
+      {
+        Width += e.X - mMouseX;
+        Height += e.Y - mMouseY;
+        Invalidate(true);
+      }
+      else
+      {
+        mMouseX = e.X;
+        mMouseY = e.Y;
+      }
+    }
+
+    private void surface_MouseMove(object sender, MouseEventArgs e)
+    {
+      if (e.Button == MouseButtons.Left && Control.ModifierKeys == Keys.Control)
+      {
+        Location = new Point(Left + e.X - mMouseX, Top + e.Y - mMouseY);
+        mPanel.Invalidate(new Rectangle(Left, Top, Width, Height));
+      }
+      else
+      {
+        mMouseX = e.X;
+        mMouseY = e.Y;
+      }
+    }
+
     public void SetSelection(Font font, Color color)
     {
       // When nobody subscribes to EvtSelection, the call does nothing and text editing is not

@@ -35,7 +35,7 @@ namespace PelviRel
 		{
 			mProgramPath = System.IO.Directory.GetCurrentDirectory();
 
-			mDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Teltalix\\" + mName + "\\";
+			mDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Teltalix", mName) + System.IO.Path.DirectorySeparatorChar;
 			System.IO.Directory.CreateDirectory(mDataPath);
 
 			DataStream ds = new DataStream(mDataPath + mName + ".dat");

@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace PelviRel
+{
+	static class Program
+	{
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Settings.Load();
+			Application.Run(new FormMain());
+		}
+	}
+}
