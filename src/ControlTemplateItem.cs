@@ -91,6 +91,15 @@ namespace PelviRel
     }
 
     /// <summary>
+    /// The font in world units, a world unit being 1/100 inch as on a printed page, so that it
+    /// prints at its size whatever page unit the page is drawn in.
+    /// </summary>
+    protected static Font GetPrintFont(Font font, FontStyle style)
+    {
+      return new Font(font.FontFamily, font.SizeInPoints * 100 / 72, style, GraphicsUnit.World);
+    }
+
+    /// <summary>
     /// Gives an item built without a designer the handles ControlTemplateImage has: Ctrl with the
     /// left button on surface moves the item, the grip in its bottom right corner resizes it.
     /// </summary>

@@ -59,7 +59,7 @@ namespace PelviRel
       int width = (Width - 2) / Math.Max(1, texts.Length);
       StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
       format.LineAlignment = StringAlignment.Center;
-      using (Font font = new Font(mFont, bold ? FontStyle.Bold : mFont.Style))
+      using (Font font = GetPrintFont(mFont, bold ? FontStyle.Bold : mFont.Style))
         for (int c = 0; c < texts.Length; c++)
         {
           Rectangle rect = new Rectangle(x + c * width, y, width, RowHeight);

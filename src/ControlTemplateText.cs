@@ -58,8 +58,9 @@ namespace PelviRel
         text = text.Replace(tag, mTemplate.mModule.GetTemplateData(tag));
       StringFormat format = new StringFormat();
       format.Alignment = mAlign == HorizontalAlignment.Left ? StringAlignment.Near : mAlign == HorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Far;
+      using (Font font = GetPrintFont(mFont, mFont.Style))
       using (SolidBrush brush = new SolidBrush(mColor))
-        g.DrawString(text, mFont, brush, new RectangleF(x + Left + 1, y + Top + 1, Width - 2, Height - 2), format);
+        g.DrawString(text, font, brush, new RectangleF(x + Left + 1, y + Top + 1, Width - 2, Height - 2), format);
     }
 
     public override void SetFont(string font)

@@ -180,7 +180,7 @@ namespace PelviRel
 			Write(text, mRoot, "");
 			try
 			{
-				File.WriteAllText(path, text.ToString(), Encoding.UTF8);
+				File.WriteAllText(path, text.ToString(), new UTF8Encoding(false));
 			}
 			catch
 			{

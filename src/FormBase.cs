@@ -48,23 +48,26 @@ namespace PelviRel
 			// 
 			// labelSource
 			// 
-			this.labelSource.Location = new System.Drawing.Point(12, 15);
+			this.labelSource.Location = new System.Drawing.Point(12, 12);
 			this.labelSource.Name = "labelSource";
-			this.labelSource.Size = new System.Drawing.Size(90, 13);
+			this.labelSource.Size = new System.Drawing.Size(90, 20);
+			this.labelSource.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.labelSource.Text = "Serwer";
 			// 
 			// labelUser
 			// 
-			this.labelUser.Location = new System.Drawing.Point(12, 41);
+			this.labelUser.Location = new System.Drawing.Point(12, 38);
 			this.labelUser.Name = "labelUser";
-			this.labelUser.Size = new System.Drawing.Size(90, 13);
+			this.labelUser.Size = new System.Drawing.Size(90, 20);
+			this.labelUser.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.labelUser.Text = "Użytkownik";
 			// 
 			// labelPassword
 			// 
-			this.labelPassword.Location = new System.Drawing.Point(12, 67);
+			this.labelPassword.Location = new System.Drawing.Point(12, 64);
 			this.labelPassword.Name = "labelPassword";
-			this.labelPassword.Size = new System.Drawing.Size(90, 13);
+			this.labelPassword.Size = new System.Drawing.Size(90, 20);
+			this.labelPassword.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.labelPassword.Text = "Hasło";
 			// 
 			// textBoxSource

@@ -87,9 +87,19 @@ namespace PelviRel
 			}
 		}
 
+		/// <summary>
+		/// Opens the photo catalog once; without it employees are shown without photos.
+		/// </summary>
 		public static void InitPhoto()
 		{
 			mConnectionPhoto = GetConnection(Settings.mBaseExpertPhoto);
+			try
+			{
+				Open(mConnectionPhoto).Dispose();
+			}
+			catch
+			{
+			}
 		}
 
 		public static bool Select(string table, string[] fields)

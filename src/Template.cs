@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
@@ -144,6 +145,13 @@ namespace PelviRel
     /// </summary>
     private void document_PrintPage(object sender, PrintPageEventArgs e)
     {
+      // A printer's page unit is 1/100 inch. Given as points scaled by 0.72 instead of as Display,
+      // which is the same under GDI+, Mono's libgdiplus puts the text where the lines are.
+      if (!((PrintDocument)sender).PrintController.IsPreview)
+      {
+        e.Graphics.PageUnit = GraphicsUnit.Point;
+        e.Graphics.ScaleTransform(0.72f, 0.72f);
+      }
       bool more = false;
       for (int i = 0; i < mItems.Count; i++)
       {
