@@ -33,7 +33,10 @@ namespace PelviRel
 
 		private void SetState()
 		{
-			labelState.Text = "Brak połączenia z serwerem drzwi " + Settings.mIp + ". Trwa łączenie...";
+			if (Client.mClient != null && Client.mClient.Connected)
+				labelState.Text = "Połączono z serwerem drzwi " + Settings.mIp + ".";
+			else
+				labelState.Text = "Brak połączenia z serwerem drzwi " + Settings.mIp + ". Trwa łączenie...";
 		}
 
 		/// <summary>

@@ -158,6 +158,18 @@ namespace PelviRel.Tests
 			return form;
 		}
 
+		/// <summary>
+		/// The program on the seeded database, its Door module shown.
+		/// </summary>
+		public static FormMain StartDoor()
+		{
+			NewDatabase();
+			Seed();
+			FormMain form = StartToConnection();
+			Module.Show("Door");
+			return form;
+		}
+
 		public static void Stop(FormMain form)
 		{
 			form.SetCloseSilent();

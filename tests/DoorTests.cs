@@ -65,17 +65,23 @@ namespace PelviRel.Tests
 		[Fact]
 		public void Swipes_ListTheNewestFirst_AndShowWhoSwiped()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
+			FormMain main = Desk.StartDoor();
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(18, 24))
+			using (MemoryStream png = new MemoryStream())
+			{
+				bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+				Desk.AddPhoto(1, png.ToArray());
+			}
 			Panel details = Desk.Find<Panel>(Module.mDoor, "panelData");
+			PictureBox photo = Desk.Find<PictureBox>(Module.mDoor, "pictureBox");
 
 			Module.mDoor.Event("2026-12-14 08:00:00|654321");
+			Assert.Null(photo.Image);
 			Module.mDoor.Event("2026-12-14 08:01:00|123456");
 			Assert.Equal("2026-12-14 08:01:00", Events().mRows[0].mCells[0].mText);
 			Assert.Equal("Nowak Adam", Top());
 			Assert.True(details.Visible);
+			Assert.Equal(18, photo.Image.Width);
 			Assert.Equal("Adam", Desk.Find<Label>(Module.mDoor, "labelName").Text);
 			Assert.Equal("Nowak", Desk.Find<Label>(Module.mDoor, "labelSurname").Text);
 			Assert.Equal("Programista", Desk.Find<Label>(Module.mDoor, "labelOffice").Text);
@@ -97,34 +103,9 @@ namespace PelviRel.Tests
 		}
 
 		[Fact]
-		public void PhotoOfTheSwipingEmployee_IsShown()
-		{
-			Desk.NewDatabase();
-			Desk.Seed();
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
-			PictureBox photo = Desk.Find<PictureBox>(Module.mDoor, "pictureBox");
-			Module.mDoor.Event("2026-12-14 08:00:00|123456");
-			Assert.Null(photo.Image);
-
-			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(18, 24))
-			using (MemoryStream png = new MemoryStream())
-			{
-				bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-				Desk.AddPhoto(1, png.ToArray());
-			}
-			Module.mDoor.Event("2026-12-14 08:01:00|123456");
-			Assert.Equal(18, photo.Image.Width);
-			Desk.Stop(main);
-		}
-
-		[Fact]
 		public void Notes_AreWrittenToTheDatabaseAndTheLabel()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
+			FormMain main = Desk.StartDoor();
 			Module.mDoor.Event("2026-12-14 08:00:00|654321");
 			Desk.Answer(form =>
 			{
@@ -143,10 +124,7 @@ namespace PelviRel.Tests
 		[Fact]
 		public void Presence_ListsWhoseLatestEventIsAnEntry()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
+			FormMain main = Desk.StartDoor();
 			Label count = Desk.Find<Label>(Module.mDoor, "labelPresence");
 			Assert.True(Desk.Pump(() => count.Text == "Obecnych: 1"));
 			ControlDataView presence = Desk.Find<ControlDataView>(Module.mDoor, "cDataViewPresence");
@@ -157,10 +135,7 @@ namespace PelviRel.Tests
 		[Fact]
 		public void Export_WritesTheEventsAsAnXmlSpreadsheet()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
+			FormMain main = Desk.StartDoor();
 			Module.mDoor.Event("2026-12-14 08:00:00|123456");
 			Module.mDoor.Event("2026-12-14 08:01:00|999");
 			ToolStripMenuItem item = Module.mDoor.Controls.Find("cDataViewPresence", true)[0].ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "menuItemExport");

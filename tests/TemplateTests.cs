@@ -16,8 +16,7 @@ namespace PelviRel.Tests
 
 		static FormMain StartWithPresence(string count)
 		{
-			FormMain main = Desk.StartToConnection();
-			Module.Show("Door");
+			FormMain main = Desk.StartDoor();
 			Assert.True(Desk.Pump(() => Desk.Find<Label>(Module.mDoor, "labelPresence").Text == count));
 			return main;
 		}
@@ -25,8 +24,6 @@ namespace PelviRel.Tests
 		[Fact]
 		public void PresenceList_PrintsThroughTheDefaultTemplate_InPreviewAndOnThePrinter()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
 			FormMain main = StartWithPresence("Obecnych: 1");
 
 			PrintPreviewDialog preview = null;
@@ -52,11 +49,10 @@ namespace PelviRel.Tests
 			Desk.NewDatabase();
 			Desk.Seed();
 			for (int i = 0; i < 60; i++)
-			{
-				int id = Desk.Add("Employees", "Name,Surname", "Osoba", "Numer " + i);
-				Desk.Event(-1, id, 1, 0);
-			}
-			FormMain main = StartWithPresence("Obecnych: 61");
+				Desk.Event(-1, Desk.Add("Employees", "Name,Surname", "Osoba", "Numer " + i), 1, 0);
+			FormMain main = Desk.StartToConnection();
+			Module.Show("Door");
+			Assert.True(Desk.Pump(() => Desk.Find<Label>(Module.mDoor, "labelPresence").Text == "Obecnych: 61"));
 
 			Template template = new Template(Module.mDoor, Module.mDoor.GetTemplateActiveFullname());
 			PrintDocument document = template.CreateDocument();
@@ -71,12 +67,10 @@ namespace PelviRel.Tests
 		[Fact]
 		public void Editor_AddsMovesResizesRemovesAndSaves_AndWhatIsSavedPrints()
 		{
-			Desk.NewDatabase();
-			Desk.Seed();
+			FormMain main = StartWithPresence("Obecnych: 1");
 			string image = Path.Combine(Desk.Folder(), "logo.png");
 			using (Bitmap bitmap = new Bitmap(40, 20))
 				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
-			FormMain main = StartWithPresence("Obecnych: 1");
 
 			Desk.Answer(form =>
 			{
