@@ -101,10 +101,15 @@ namespace PelviRel
 
     /// <summary>
     /// Gives an item built without a designer the handles ControlTemplateImage has: Ctrl with the
-    /// left button on surface moves the item, the grip in its bottom right corner resizes it.
+    /// left button on surface moves the item, the grip in its bottom right corner resizes it, and
+    /// its context menu removes it.
     /// </summary>
-    protected void AddEditHandles(Control surface)
+    protected void AddEditHandles(Control surface, string remove)
     {
+      ContextMenuStrip = new ContextMenuStrip();
+      ContextMenuStrip.Items.Add(remove, Properties.Resources.MenuItemRemove, new EventHandler(menuItemRemove_Click));
+      surface.ContextMenuStrip = ContextMenuStrip;
+
       Panel grip = new Panel();
       grip.BackColor = Color.White;
       grip.BackgroundImage = Properties.Resources.ResizeNWSE;
@@ -117,6 +122,11 @@ namespace PelviRel
       Controls.Add(grip);
       grip.BringToFront();
       surface.MouseMove += new MouseEventHandler(surface_MouseMove);
+    }
+
+    private void menuItemRemove_Click(object sender, EventArgs e)
+    {
+      mForm.RemoveItem();
     }
 
     private void grip_MouseMove(object sender, MouseEventArgs e)

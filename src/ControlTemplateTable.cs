@@ -18,8 +18,6 @@ namespace PelviRel
     public Font mFont = new Font("Microsoft Sans Serif", 10f);
 
     private PictureBox pictureBox;
-    private ContextMenuStrip contextMenuStrip;
-    private ToolStripMenuItem menuItemRemove;
 
     public ControlTemplateTable(Template template)
     {
@@ -30,7 +28,7 @@ namespace PelviRel
       foreach (string data in template.mModule.GetTableTemplateData(mTable))
         if (template.mModule.CheckTemplateTableData(mTable, data))
           mColumns.Add(data);
-      AddEditHandles(pictureBox);
+      AddEditHandles(pictureBox, "Usuń tabelę");
     }
 
     public ControlTemplateTable(DataStreamGroup group, Template template) : this(template)
@@ -144,45 +142,23 @@ namespace PelviRel
       stream.EndGroup();
     }
 
-    private void menuItemRemove_Click(object sender, EventArgs e)
-    {
-      mForm.RemoveItem();
-    }
-
     private void InitializeComponent()
     {
       this.pictureBox = new System.Windows.Forms.PictureBox();
-      this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip();
-      this.menuItemRemove = new System.Windows.Forms.ToolStripMenuItem();
       ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
       this.SuspendLayout();
       // 
       // pictureBox
       // 
       this.pictureBox.BackColor = System.Drawing.Color.White;
-      this.pictureBox.ContextMenuStrip = this.contextMenuStrip;
       this.pictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
       this.pictureBox.Name = "pictureBox";
       this.pictureBox.TabStop = false;
       this.pictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox_Paint);
       // 
-      // contextMenuStrip
-      // 
-      this.contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuItemRemove});
-      this.contextMenuStrip.Name = "contextMenuStrip";
-      // 
-      // menuItemRemove
-      // 
-      this.menuItemRemove.Image = global::PelviRel.Properties.Resources.MenuItemRemove;
-      this.menuItemRemove.Name = "menuItemRemove";
-      this.menuItemRemove.Text = "Usuń tabelę";
-      this.menuItemRemove.Click += new System.EventHandler(this.menuItemRemove_Click);
-      // 
       // ControlTemplateTable
       // 
       this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-      this.ContextMenuStrip = this.contextMenuStrip;
       this.Controls.Add(this.pictureBox);
       this.MinimumSize = new System.Drawing.Size(45, 25);
       this.Name = "ControlTemplateTable";

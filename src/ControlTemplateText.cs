@@ -16,15 +16,13 @@ namespace PelviRel
     public HorizontalAlignment mAlign = HorizontalAlignment.Left;
 
     private TextBox textBox;
-    private ContextMenuStrip contextMenuStrip;
-    private ToolStripMenuItem menuItemRemove;
 
     public ControlTemplateText(Template template)
     {
       InitializeComponent();
       mTemplate = template;
       mType = ControlTemplateItem.Type.Text;
-      AddEditHandles(textBox);
+      AddEditHandles(textBox, "Usuń tekst");
       SetFormat();
     }
 
@@ -142,45 +140,23 @@ namespace PelviRel
       SetSelection(mFont, mColor);
     }
 
-    private void menuItemRemove_Click(object sender, EventArgs e)
-    {
-      mForm.RemoveItem();
-    }
-
     private void InitializeComponent()
     {
       this.textBox = new System.Windows.Forms.TextBox();
-      this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip();
-      this.menuItemRemove = new System.Windows.Forms.ToolStripMenuItem();
       this.SuspendLayout();
       // 
       // textBox
       // 
       this.textBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-      this.textBox.ContextMenuStrip = this.contextMenuStrip;
       this.textBox.Dock = System.Windows.Forms.DockStyle.Fill;
       this.textBox.Multiline = true;
       this.textBox.Name = "textBox";
       this.textBox.Text = "Tekst";
       this.textBox.Enter += new System.EventHandler(this.textBox_Enter);
       // 
-      // contextMenuStrip
-      // 
-      this.contextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuItemRemove});
-      this.contextMenuStrip.Name = "contextMenuStrip";
-      // 
-      // menuItemRemove
-      // 
-      this.menuItemRemove.Image = global::PelviRel.Properties.Resources.MenuItemRemove;
-      this.menuItemRemove.Name = "menuItemRemove";
-      this.menuItemRemove.Text = "Usuń tekst";
-      this.menuItemRemove.Click += new System.EventHandler(this.menuItemRemove_Click);
-      // 
       // ControlTemplateText
       // 
       this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-      this.ContextMenuStrip = this.contextMenuStrip;
       this.Controls.Add(this.textBox);
       this.MinimumSize = new System.Drawing.Size(45, 25);
       this.Name = "ControlTemplateText";

@@ -93,16 +93,13 @@ namespace PelviRel
 			{
 				Settings.mTrialParameter = new Parameter();
 				Settings.mTrialParameter.mName = "Code";
-				Settings.mTrialParameter.mValue = Helper.Code(data);
-				Settings.mTrialParameter.mCode = data.Split('|');
+			}
+			Settings.mTrialParameter.mValue = Helper.Code(data);
+			Settings.mTrialParameter.mCode = data.Split('|');
+			if (Settings.mTrialParameter.mId == 0)
 				Settings.mTrialParameter.Insert();
-			}
 			else
-			{
-				Settings.mTrialParameter.mValue = Helper.Code(data);
-				Settings.mTrialParameter.mCode = data.Split('|');
 				Settings.mTrialParameter.Update();
-			}
 			Settings.mTrialData = Settings.mTrialParameter.mCode;
 			Settings.mTrialLast = now;
 		}
