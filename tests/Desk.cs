@@ -140,6 +140,8 @@ namespace PelviRel.Tests
 		{
 			// One process runs one main window; a test's earlier window is gone.
 			typeof(Module).GetField("mShow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			((List<ControlModule>)typeof(Template).GetField("mModules", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			ControlDoor.mPresenceState = 0;
 			Module.mConnection = null;
 			Module.mDoor = null;
 			Client.mWorking = true;
