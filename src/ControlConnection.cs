@@ -33,7 +33,9 @@ namespace PelviRel
 
 		private void SetState()
 		{
-			if (Client.mClient != null && Client.mClient.Connected)
+			// The socket is read once: a client closed after a failed attempt holds none.
+			System.Net.Sockets.Socket socket = Client.mClient != null ? Client.mClient.Client : null;
+			if (socket != null && socket.Connected)
 				labelState.Text = "Połączono z serwerem drzwi " + Settings.mIp + ".";
 			else
 				labelState.Text = "Brak połączenia z serwerem drzwi " + Settings.mIp + ". Trwa łączenie...";

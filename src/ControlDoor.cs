@@ -150,6 +150,7 @@ namespace PelviRel
         labelInfoAddon.Text = mEmployee.mInfoAddon;
       }
       mBlockSelection = false;
+      f.Dispose();
     }
 
     /// <summary>

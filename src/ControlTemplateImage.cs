@@ -76,17 +76,24 @@ namespace PelviRel
       {
         try
         {
-          mImage = Image.FromFile(openFileDialog.FileName);
+          Image image = Image.FromFile(openFileDialog.FileName);
+          string filename;
           // A file picked from outside the templates folder is copied into it, and only its bare
-          // name is stored. File.Copy throws if that name already exists there; the empty catch
-          // then leaves the image loaded, but the filename keeps its previous value.
+          // name is stored. A name already taken there gets a number, so the template never points
+          // at another file; if the copy fails, the item keeps its image and filename.
           if (openFileDialog.FileName.IndexOf(Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar) == -1)
           {
-            mFilename = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
-            System.IO.File.Copy(openFileDialog.FileName, Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar + mFilename);
+            string name = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+            filename = name;
+            for (int i = 2; System.IO.File.Exists(Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar + filename); i++)
+              filename = System.IO.Path.GetFileNameWithoutExtension(name) + " (" + i + ")" + System.IO.Path.GetExtension(name);
+            System.IO.File.Copy(openFileDialog.FileName, Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar + filename);
           }
           else
-            mFilename = openFileDialog.FileName.Substring((Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar).Length);
+            filename = openFileDialog.FileName.Substring((Settings.mDataPath + "Szablony" + System.IO.Path.DirectorySeparatorChar).Length);
+          if (mImage != null) mImage.Dispose();
+          mImage = image;
+          mFilename = filename;
           pictureBox.Invalidate();
         }
         catch { }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Security;
 using System.Windows.Forms;
 using DataView = PelviRel.ControlDataView;
 
@@ -170,15 +171,13 @@ namespace PelviRel
 		/// </summary>
 		public static void ExcelTitle(string text)
 		{
-			// Text is inserted without XML escaping, so a value containing < or & makes the file
-			// unreadable.
-			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\"><Cell><Data ss:Type=\"String\"></Data></Cell><Cell ss:StyleID=\"sTitle\"><Data ss:Type=\"String\">" + text + "</Data></Cell></Row>\n");
+			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\"><Cell><Data ss:Type=\"String\"></Data></Cell><Cell ss:StyleID=\"sTitle\"><Data ss:Type=\"String\">" + SecurityElement.Escape(text) + "</Data></Cell></Row>\n");
 			mExcelRow += 2;
 		}
 
 		public static void ExcelText(string text)
 		{
-			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\"><Cell><Data ss:Type=\"String\"></Data></Cell><Cell><Data ss:Type=\"String\">" + text + "</Data></Cell></Row>\n");
+			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\"><Cell><Data ss:Type=\"String\"></Data></Cell><Cell><Data ss:Type=\"String\">" + SecurityElement.Escape(text) + "</Data></Cell></Row>\n");
 			mExcelRow += 1;
 		}
 
@@ -191,7 +190,7 @@ namespace PelviRel
 			mExcelRow++;
 			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\" ss:Height=\"" + dataView.mHeadSize + "\"><Cell><Data ss:Type=\"String\"></Data></Cell>");
 			foreach (DataViewColumn column in dataView.mColumns)
-				mExcelFile.Append("<Cell ss:StyleID=\"sHeader\"><Data ss:Type=\"String\">" + column.mName.Replace("\n", "&#10;") + "</Data></Cell>");
+				mExcelFile.Append("<Cell ss:StyleID=\"sHeader\"><Data ss:Type=\"String\">" + SecurityElement.Escape(column.mName).Replace("\n", "&#10;") + "</Data></Cell>");
 			mExcelFile.Append("</Row>\n");
 
 			// Each data row takes the next index, so a view with 3 rows and a header placed at row
@@ -201,7 +200,7 @@ namespace PelviRel
 				mExcelRow++;
 				mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\" ss:Height=\"" + dataView.mRowSize + "\"><Cell><Data ss:Type=\"String\"></Data></Cell>");
 				foreach (DataViewCell cell in row.mCells)
-					mExcelFile.Append("<Cell ss:StyleID=\"sRow\"><Data ss:Type=\"String\">" + cell.mText.Replace("\n", "&#10;") + "</Data></Cell>");
+					mExcelFile.Append("<Cell ss:StyleID=\"sRow\"><Data ss:Type=\"String\">" + SecurityElement.Escape(cell.mText).Replace("\n", "&#10;") + "</Data></Cell>");
 				mExcelFile.Append("</Row>\n");
 			}
 		}
@@ -215,7 +214,7 @@ namespace PelviRel
 			mExcelRow++;
 			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow.ToString() + "\" ss:Height=\"" + dataView.mRowSize + "\"><Cell><Data ss:Type=\"String\"></Data></Cell>");
 			foreach (DataViewCell cell in dataView.mRowSummary.mCells)
-				mExcelFile.Append("<Cell ss:StyleID=\"sSummary\"><Data ss:Type=\"String\">" + cell.mText + "</Data></Cell>");
+				mExcelFile.Append("<Cell ss:StyleID=\"sSummary\"><Data ss:Type=\"String\">" + SecurityElement.Escape(cell.mText) + "</Data></Cell>");
 			mExcelFile.Append("</Row>\n");
 		}
 

@@ -308,7 +308,7 @@ namespace PelviRel
 
 		public static Int64 GetNumber26Bits(Int64 number)
 		{
-			return (Int64)(number & 0xFFFFFF);
+			return (Int64)(number & 0x3FFFFFF);
 		}
 
 		public static int GetBits(Int64 number)
@@ -406,7 +406,8 @@ namespace PelviRel
 
 		public static bool CheckPassword(string password)
 		{
-			return password == "Teltalix" + DateTime.Now.ToString("MMddHH") ? true : false;
+			// The fixed part comes from the settings file; with none set, no password passes.
+			return Settings.mServicePassword != "" && password == Settings.mServicePassword + DateTime.Now.ToString("MMddHH") ? true : false;
 		}
 
 		public static void FillYears(ComboBox comboBox)
@@ -467,6 +468,7 @@ namespace PelviRel
 			Bitmap bmp = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 			Graphics gr = Graphics.FromImage(bmp);
 			gr.CopyFromScreen(Screen.PrimaryScreen.Bounds.X, Screen.PrimaryScreen.Bounds.Y, 0, 0, Screen.PrimaryScreen.Bounds.Size, CopyPixelOperation.SourceCopy);
+			gr.Dispose();
 
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.FileName = "TimeExpertScreen";
@@ -474,6 +476,8 @@ namespace PelviRel
 			dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			if(dlg.ShowDialog() == DialogResult.OK)
 				bmp.Save(dlg.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+			bmp.Dispose();
+			dlg.Dispose();
 		}
 
 		public static void PrintScreen(Form form)
@@ -489,6 +493,7 @@ namespace PelviRel
 			Bitmap bmp = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 			Graphics gr = Graphics.FromImage(bmp);
 			gr.CopyFromScreen(x1, y1, 0, 0, new Size(w, h), CopyPixelOperation.SourceCopy);
+			gr.Dispose();
 
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.FileName = "TimeExpertScreen";
@@ -496,6 +501,8 @@ namespace PelviRel
 			dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			if (dlg.ShowDialog() == DialogResult.OK)
 				bmp.Save(dlg.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+			bmp.Dispose();
+			dlg.Dispose();
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace PelviRel
 		public static string mName = "DoorExpert";
 		public static string mBaseVersion = "1.32";
 		public static string mIp = "192.168.1.100";
+		public static string mServicePassword = "";
 		public static string mProgramPath = "";
 		public static string mDataPath = "";
 		public static string mBaseSource = "";
@@ -58,6 +59,7 @@ namespace PelviRel
 				switch (item.mName)
 				{
 					case "Ip": item.Get(ref mIp); break;
+					case "ServicePassword": item.Get(ref mServicePassword); break;
 				}
 			}
 		}
@@ -97,6 +99,7 @@ namespace PelviRel
 
 			ds.AddGroup("Data");
 			ds.AddData("Ip", mIp);
+			if (mServicePassword != "") ds.AddData("ServicePassword", mServicePassword);
 			ds.EndGroup();
 
 			FormData.Save(ds);

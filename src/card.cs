@@ -62,6 +62,11 @@ namespace PelviRel
             if (!SqlBase.Select(mTable, mFields))
                 return;
 
+            // Cards of an earlier load leave their employees, so a second load adds no duplicates.
+            foreach (Card card in mList)
+                if (card.mEmployee != null)
+                    card.mEmployee.mCards.Remove(card);
+
             mList.Clear();
 
             while (SqlBase.Read())

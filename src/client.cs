@@ -88,7 +88,7 @@ namespace PelviRel
                         }
                     }
                 }
-                catch { }
+                catch { if (mClient != null) mClient.Close(); }
             }
         }
 

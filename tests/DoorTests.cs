@@ -135,9 +135,14 @@ namespace PelviRel.Tests
 		[Fact]
 		public void Export_WritesTheEventsAsAnXmlSpreadsheet()
 		{
-			FormMain main = Desk.StartDoor();
+			Desk.NewDatabase();
+			Desk.Seed();
+			Desk.Add("Cards", "Number,VirtualNumber,Employee", "777777", "3", Desk.Add("Employees", "Name,Surname", "Ochrona", "Serwis & Sprzątanie").ToString());
+			FormMain main = Desk.StartToConnection();
+			Module.Show("Door");
 			Module.mDoor.Event("2026-12-14 08:00:00|123456");
 			Module.mDoor.Event("2026-12-14 08:01:00|999");
+			Module.mDoor.Event("2026-12-14 08:02:00|777777");
 			ToolStripMenuItem item = Module.mDoor.Controls.Find("cDataViewPresence", true)[0].ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "menuItemExport");
 
 			string file = Path.Combine(Desk.Folder(), "zdarzenia.xls");
@@ -148,6 +153,9 @@ namespace PelviRel.Tests
 			string xml = File.ReadAllText(file, Encoding.Unicode);
 			Assert.Contains("<Data ss:Type=\"String\">Nowak Adam</Data>", xml);
 			Assert.True(xml.IndexOf("Niezdefiniowany") < xml.IndexOf("Nowak Adam"));
+			System.Xml.XmlDocument spreadsheet = new System.Xml.XmlDocument();
+			spreadsheet.LoadXml(xml);
+			Assert.Contains("Serwis & Sprzątanie Ochrona", spreadsheet.InnerText);
 		}
 	}
 }

@@ -71,6 +71,10 @@ namespace PelviRel.Tests
 			string image = Path.Combine(Desk.Folder(), "logo.png");
 			using (Bitmap bitmap = new Bitmap(40, 20))
 				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+			// Another template's image of the same name is already in the templates folder.
+			Directory.CreateDirectory(Settings.mDataPath + "Szablony");
+			using (Bitmap bitmap = new Bitmap(10, 10))
+				bitmap.Save(Settings.mDataPath + "Szablony" + Path.DirectorySeparatorChar + "logo.png", System.Drawing.Imaging.ImageFormat.Png);
 
 			Desk.Answer(form =>
 			{
@@ -82,7 +86,13 @@ namespace PelviRel.Tests
 				tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "Dodaj tekst").PerformClick();
 				ControlTemplateItem removed = (ControlTemplateItem)page.Controls[0];
 				tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "Dodaj tabelę").PerformClick();
-				Desk.Answer(dialog => Desk.ChooseFile(dialog, image, "Open"));
+				// Mono's file dialog makes the folder's thumbnails on a thread that fails once the
+				// dialog is gone; a user takes longer than that to choose.
+				Desk.Answer(dialog =>
+				{
+					Desk.Pump(() => false, 2);
+					Desk.ChooseFile(dialog, image, "Open");
+				});
 				tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "Dodaj grafikę").PerformClick();
 				Control picture = page.Controls[0];
 
@@ -100,7 +110,7 @@ namespace PelviRel.Tests
 			Assert.Equal("Text Table Text Table Image", string.Join(" ", saved.mItems.Select(item => item.mType)));
 			Assert.Equal(new Point(300, 600), saved.mItems[2].Location);
 			Assert.Equal(new Size(120, 70), saved.mItems[4].Size);
-			Assert.NotNull(((ControlTemplateImage)saved.mItems[4]).mImage);
+			Assert.Equal(40, ((ControlTemplateImage)saved.mItems[4]).mImage.Width);
 
 			string printed = Desk.Printed(() => Desk.MenuItem(Menu(), "Drukuj").PerformClick());
 			Desk.Stop(main);
