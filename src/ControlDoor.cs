@@ -66,7 +66,7 @@ namespace PelviRel
 
       mInit = false;
 
-      Template.CreateMenu((ControlModule)this, contextMenuStrip);
+      Template.CreateMenu(this, contextMenuStrip);
     }
 
     /// <summary>
@@ -228,7 +228,6 @@ namespace PelviRel
 
     public override string GetTemplateData(string data)
     {
-      string item = data;
       return "";
     }
     public override string GetTemplateTableData(string table, string data, int row)

@@ -39,8 +39,8 @@ namespace PelviRel
     public void Draw(Graphics g, int x, int y)
     {
       if (mImage == null) return;
-      float ratioW = (float)pictureBox.Width / (float)mImage.Width;
-      float ratioH = (float)pictureBox.Height / (float)mImage.Height;
+      float ratioW = (float)pictureBox.Width / mImage.Width;
+      float ratioH = (float)pictureBox.Height / mImage.Height;
       float ratio = ratioW <= ratioH ? ratioW : ratioH;
       // The image keeps its aspect ratio and is scaled by the smaller of the two box-to-image
       // ratios, so it always fits inside the box. Example: a 60x27 box and a 120x30 image give

@@ -303,12 +303,12 @@ namespace PelviRel
 
 		public static Int64 GetNumber34Bits(Int64 number)
 		{
-			return (Int64)(number & 0x3FFFFFFFF);
+			return number & 0x3FFFFFFFF;
 		}
 
 		public static Int64 GetNumber26Bits(Int64 number)
 		{
-			return (Int64)(number & 0x3FFFFFF);
+			return number & 0x3FFFFFF;
 		}
 
 		public static int GetBits(Int64 number)

@@ -158,14 +158,11 @@ namespace PelviRel
                 return;
 
             Group group = null;
-            Int32 skipped = 0;
 
             mList.Clear();
 
             while (SqlBase.Read())
             {
-                skipped++;
-
                 // Column 4 is the [Group] field, offset by the id in column 0.
                 group = Group.Get(SqlBase.GetInt(4));
 
