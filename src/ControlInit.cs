@@ -106,7 +106,7 @@ namespace PelviRel {
 		}
 		public void SetInitData( string title, InitType initType, int skip ) {
 			// Only the Base step resets the bar's range.
-			if ( initType == InitType.Base ) progressBarInit.Maximum = 13;
+			if ( initType == InitType.Base ) progressBarInit.Maximum = (int)InitType.End;
 			labelInit.Text = title;
 			mInitType = initType;
 			// Init sets Value to 1, and each later step adds one (Parameters 2 through Cards 6).

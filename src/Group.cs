@@ -54,9 +54,9 @@ namespace PelviRel
 		{
 			switch ((Base)index)
 			{
-				case Base.Name: mData[0] = mName; break;
+				case Base.Name: mData[index] = mName; break;
 				// A parent id of 0 marks a root group.
-				case Base.Parent: mData[1] = mParent != null ? mParent.mId.ToString() : "0"; break;
+				case Base.Parent: mData[index] = mParent != null ? mParent.mId.ToString() : "0"; break;
 			}
 		}
 

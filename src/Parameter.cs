@@ -39,8 +39,8 @@ namespace PelviRel
 
 		public void Update()
 		{
-			SetData(1);
-			base.Update(mTable, mFields, 1);
+			SetData((int)Base.Value);
+			base.Update(mTable, mFields, (int)Base.Value);
 		}
 
 		public static void Select()

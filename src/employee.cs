@@ -52,16 +52,16 @@ namespace PelviRel
 
         protected override void SetData(Int32 index)
         {
-            switch (index)
+            switch ((Base)index)
             {
-                case 0: mData[0] = mName; break;
-                case 1: mData[1] = mSurname; break;
-                case 2: mData[2] = mNumber.ToString(); break;
+                case Base.Name: mData[index] = mName; break;
+                case Base.Surname: mData[index] = mSurname; break;
+                case Base.Number: mData[index] = mNumber.ToString(); break;
                 // Select always assigns a group, falling back to Group.mAny.
-                case 3: mData[3] = mGroup.mId.ToString(); break;
-                case 4: mData[4] = mOffice; break;
-                case 5: mData[5] = mInfoMain; break;
-                case 6: mData[6] = mInfoAddon; break;
+                case Base.Group: mData[index] = mGroup.mId.ToString(); break;
+                case Base.Office: mData[index] = mOffice; break;
+                case Base.InfoMain: mData[index] = mInfoMain; break;
+                case Base.InfoAddon: mData[index] = mInfoAddon; break;
             }
         }
 
