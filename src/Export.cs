@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Security;
 using System.Windows.Forms;
-using DataView = PelviRel.ControlDataView;
 
 namespace PelviRel
 {
@@ -158,7 +157,7 @@ namespace PelviRel
 		/// Table. The first column is a narrow 13-point margin, matching the empty leading cell
 		/// that every row writer emits.
 		/// </summary>
-		public static void ExcelSetColumnsSize(DataView dataView)
+		public static void ExcelSetColumnsSize(ControlDataView dataView)
 		{
 			mExcelFile.Append("<Column ss:AutoFitWidth=\"0\" ss:Width=\"13\"/>\n");
 			foreach (DataViewColumn column in dataView.mColumns)
@@ -185,7 +184,7 @@ namespace PelviRel
 		/// Skips one blank row before the header. Line breaks become &amp;#10; so they stay inside
 		/// the cell, where WrapText shows them.
 		/// </summary>
-		public static void ExcelDataView(DataView dataView)
+		public static void ExcelDataView(ControlDataView dataView)
 		{
 			mExcelRow++;
 			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow + "\" ss:Height=\"" + dataView.mHeadSize + "\"><Cell><Data ss:Type=\"String\"></Data></Cell>");
@@ -209,7 +208,7 @@ namespace PelviRel
 		/// Writes the totals row directly below the last data row. Unlike the header and body
 		/// cells, newlines here are not converted.
 		/// </summary>
-		public static void ExcelDataViewSummary(DataView dataView)
+		public static void ExcelDataViewSummary(ControlDataView dataView)
 		{
 			mExcelRow++;
 			mExcelFile.Append("<Row ss:Index=\"" + mExcelRow.ToString() + "\" ss:Height=\"" + dataView.mRowSize + "\"><Cell><Data ss:Type=\"String\"></Data></Cell>");
