@@ -27,6 +27,7 @@ namespace PelviRel
         public static void Start()
         {
             mThread = new Thread(new ThreadStart(Working));
+            mThread.IsBackground = true;
             mThread.Start(); 
         }
 
@@ -95,12 +96,12 @@ namespace PelviRel
         public static void Stop()
         {
             // The flag is cleared before closing, so the worker does not reconnect. Closing the
-            // stream also ends a blocked Read.
+            // stream also ends a blocked Read, and the worker leaves its loop by itself: aborting
+            // it can crash Mono while it makes the ThreadAbortException.
             mWorking = false;
 
             if (mStream != null) mStream.Close();
             if (mClient != null) mClient.Close();
-            if (mThread != null && mThread.IsAlive) mThread.Abort(); 
         }
 
         /// <summary>

@@ -60,6 +60,9 @@ namespace PelviRel.Tests
 				Desk.Stop(main);
 				server.Stop();
 			}
+			// Closing the program ends the client's thread without aborting it.
+			Assert.True(Desk.Pump(() => !Client.mThread.IsAlive));
+			Assert.Equal(System.Threading.ThreadState.Stopped, Client.mThread.ThreadState);
 		}
 
 		[Fact]
